@@ -40,9 +40,9 @@ namespace DevexpressGenericDialogs.Dialogs
         /// <param name="owner">(optional = null) The owner window of the dialog</param>
         public ExceptionDialog(Exception exception, bool saveErrorReportEnabled = true, string customTitle = null, string customDescription = null, Window owner = null)
         {
-            // The legacy flag maps onto the two basic report types. True becomes the default
-            // button and false means no button.
-            Initialize(exception, saveErrorReportEnabled ? SaveErrorReportType.DefaultSaveErrorReportButton : SaveErrorReportType.NoSaveErrorReportButton, customTitle, customDescription, owner);
+            // The legacy flag maps onto the two basic report types. True saves the exception as a
+            // zip report and false means no button.
+            Initialize(exception, saveErrorReportEnabled ? SaveErrorReportType.SaveExceptionAsErrorReport : SaveErrorReportType.NoErrorReportVisible, customTitle, customDescription, owner);
         }
 
         /// <summary>
@@ -114,9 +114,9 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             // Enable save error report bevahior
-            SaveError.Visibility = errorReportType == SaveErrorReportType.NoSaveErrorReportButton ? Visibility.Hidden : Visibility.Visible;
+            SaveError.Visibility = errorReportType == SaveErrorReportType.NoErrorReportVisible ? Visibility.Hidden : Visibility.Visible;
             // Each handler is attached once, in the constructor. A report type that is changed
-            // later has no effect. NoSaveErrorReportButton and any other value add no click
+            // later has no effect. NoErrorReportVisible and any other value add no click
             // handler.
             switch (errorReportType)
             {
@@ -187,7 +187,7 @@ namespace DevexpressGenericDialogs.Dialogs
                 // this call returns is not included.
                 addAditionalDataToCrashReport?.Invoke(archiveHelper);
 
-                archiveHelper.CloseAndSaveArchive();
+                archiveHelper.CloseAndSaveArchive(true);
             }
         }
     }

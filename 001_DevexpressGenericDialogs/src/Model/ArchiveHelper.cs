@@ -85,15 +85,15 @@ namespace DevexpressGenericDialogs.Model
         }
 
         /// <summary>
-        /// A failure to read the file is recorded in Log instead of thrown. The entry header may
-        /// already have been written by then, leaving an empty entry.
+        /// A failure to read the file is recorded in Log instead of thrown. The file is read before
+        /// the entry is put, so a failed file leaves no entry.
         /// </summary>
         public void PutFileInArchive(string completeFilePath, string divergentFileName = null)
         {
             try
             {
-                Archive.PutNextEntry(divergentFileName ?? Path.GetFileName(completeFilePath));
                 byte[] inputBuffer = File.ReadAllBytes(completeFilePath);
+                Archive.PutNextEntry(divergentFileName ?? Path.GetFileName(completeFilePath));
                 Archive.Write(inputBuffer, 0, inputBuffer.Length);
             }
             catch (Exception exception)
