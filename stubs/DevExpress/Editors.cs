@@ -58,7 +58,6 @@ namespace DevExpress.Xpf.Editors
 
     public enum GlyphKind
     {
-        None,
         Right
     }
 

@@ -142,7 +142,7 @@ namespace DevexpressGenericDialogs.Dialogs
             else
             {
                 // A null TopMost counts as false.
-                Show(barStatus.DisplayedText, barStatus.Percentage, barStatus.TopMost == true, owner);
+                Show(barStatus.DisplayedText, barStatus.Percentage, barStatus.TopMost == true, owner, barStatus.LoadingBarButtons);
             }
         }
 

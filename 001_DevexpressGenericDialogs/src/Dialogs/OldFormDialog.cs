@@ -71,9 +71,8 @@ namespace DevexpressGenericDialogs.Dialogs
             _height = height;
             _width = width;
 
-            // The window and its editors are built once, here. Elements added later through the
-            // Add methods are stored in DialogFormElements but get no row or editor in this
-            // dialog.
+            // The window and its editors are built here, and built again by each Add method, so
+            // every element added before the dialog is shown gets its row and editor.
             GenerateDialog();
         }
 
@@ -101,6 +100,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (TextBoxFormElement)DialogFormElements[name];
         }
 
@@ -121,6 +121,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (CheckBoxFormElement)DialogFormElements[name];
         }
 
@@ -147,6 +148,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (CheckListBoxFormElement)DialogFormElements[name];
         }
 
@@ -167,6 +169,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (PasswordFormElement)DialogFormElements[name];
         }
 
@@ -195,6 +198,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (ComboboxFormElement)DialogFormElements[name];
         }
 
@@ -221,6 +225,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (RadioGroupFormElement)DialogFormElements[name];
         }
 
@@ -242,6 +247,7 @@ namespace DevexpressGenericDialogs.Dialogs
             };
 
             DialogFormElements.Add(name, temp);
+            GenerateDialog();
             return (DatepickerFormElement)DialogFormElements[name];
         }
 
