@@ -52,6 +52,8 @@ namespace Tests
             using (var archive = new ArchiveHelper("ArchiveHelperTests") { ArchivePassword = "secret" })
             {
                 archive.PutTextfileInArchive("some text", "Exception");
+                archive.PutTextfileInArchive(" ", "Empty");
+                archive.PutTextfileInArchive("a note", "Note", "Extra");
                 archive.PutFileInArchive(file, "attached.txt");
                 saved = archive.CloseAndSaveArchive(false, "report.zip");
             }
@@ -59,7 +61,7 @@ namespace Tests
             Assert.Equal(Path.Combine(Path.GetTempPath(), "ArchiveHelperTests", "report.zip"), saved);
             using (var zip = ZipFile.Read(saved))
             {
-                Assert.Equal(new[] { "Exception.txt", "attached.txt" }, zip.Entries.Select(e => e.FileName).ToArray());
+                Assert.Equal(new[] { "Exception.txt", "Extra/Note.txt", "attached.txt" }, zip.Entries.Select(e => e.FileName).ToArray());
                 Assert.All(zip.Entries, e => Assert.Equal(EncryptionAlgorithm.WinZipAes256, e.Encryption));
                 Assert.Equal("some text", Read(zip["Exception.txt"], "secret"));
                 Assert.Equal("attached", Read(zip["attached.txt"], "secret"));

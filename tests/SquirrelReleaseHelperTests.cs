@@ -61,6 +61,36 @@ namespace Tests
         }
 
         [Fact]
+        public void CheckAndUpdateTakesTheServerFromTheConfigAndInstallsNothingWhenDeclined()
+        {
+            var server = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "update-server");
+            Directory.CreateDirectory(server);
+            File.WriteAllText(Path.Combine(server, "RELEASES"), "3333333333333333333333333333333333333333 App-2.0.0-full.nupkg 3\n");
+            var offered = new TaskCompletionSource<NewVersionAvailableParameter>();
+            var completed = new TaskCompletionSource<bool>();
+            var failed = new TaskCompletionSource<Exception>();
+            Helper.NewVersionAvailable = p => { offered.TrySetResult(p); return null; };
+            Helper.UpdateComplete = p => { completed.TrySetResult(true); return null; };
+            Helper.OnError = e => failed.TrySetResult(e);
+            var currentDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                Helper.CheckAndUpdate();
+
+                Assert.True(offered.Task.Wait(Wait), "no release was offered: " + (failed.Task.IsCompleted ? failed.Task.Result.ToString() : ""));
+                Assert.Equal(new Version(2, 0, 0), offered.Task.Result.NewVersion);
+                Assert.False(completed.Task.Wait(TimeSpan.FromSeconds(2)), "a declined update completed");
+                Assert.DoesNotContain("App-2.0.0", File.ReadAllText(Path.Combine(_packages, "RELEASES")));
+            }
+            finally
+            {
+                Environment.CurrentDirectory = currentDirectory;
+                Directory.Delete(server, true);
+            }
+        }
+
+        [Fact]
         public void CheckAndUpdateReportsAServerWithoutReleasesThroughOnError()
         {
             var failed = new TaskCompletionSource<Exception>();
