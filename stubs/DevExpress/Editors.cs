@@ -10,13 +10,11 @@ namespace DevExpress.Xpf.Editors
 {
     public class EditValueChangedEventArgs : EventArgs
     {
-        public EditValueChangedEventArgs(object oldValue, object newValue)
+        public EditValueChangedEventArgs(object newValue)
         {
-            OldValue = oldValue;
             NewValue = newValue;
         }
 
-        public object OldValue { get; }
         public object NewValue { get; }
     }
 
@@ -39,9 +37,8 @@ namespace DevExpress.Xpf.Editors
             {
                 if (Equals(_editValue, value))
                     return;
-                var oldValue = _editValue;
                 _editValue = value;
-                EditValueChanged?.Invoke(this, new EditValueChangedEventArgs(oldValue, value));
+                EditValueChanged?.Invoke(this, new EditValueChangedEventArgs(value));
             }
         }
 

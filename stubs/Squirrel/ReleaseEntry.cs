@@ -29,9 +29,7 @@ namespace Squirrel
             var match = FileVersion.Match(parts[1]);
             if (!match.Success)
                 throw new FormatException($"No version in the package name {parts[1]}");
-            SHA1 = parts[0];
             Filename = parts[1];
-            Filesize = long.Parse(parts[2]);
             IsDelta = match.Groups[3].Value.Equals("delta", StringComparison.OrdinalIgnoreCase);
             Version = new SemanticVersion(System.Version.Parse(match.Groups[1].Value));
             EntryAsString = line.Trim();
@@ -42,9 +40,7 @@ namespace Squirrel
             Version = new SemanticVersion(version);
         }
 
-        public string SHA1 { get; }
         public string Filename { get; }
-        public long Filesize { get; }
         public bool IsDelta { get; }
         public SemanticVersion Version { get; }
         public string EntryAsString { get; }
