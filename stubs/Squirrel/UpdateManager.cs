@@ -21,6 +21,7 @@ namespace Squirrel
     public class UpdateManager : IDisposable
     {
         readonly string _urlOrPath;
+        UpdateInfo _lastCheck;
 
         static string PackagesDirectory => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "packages");
 
@@ -49,7 +50,8 @@ namespace Squirrel
         /// </summary>
         public Task<UpdateInfo> CheckForUpdate(bool ignoreDeltaUpdates)
         {
-            return Task.FromResult(Check(ignoreDeltaUpdates));
+            _lastCheck = Check(ignoreDeltaUpdates);
+            return Task.FromResult(_lastCheck);
         }
 
         UpdateInfo Check(bool ignoreDeltaUpdates)
@@ -73,9 +75,12 @@ namespace Squirrel
             };
         }
 
+        /// <summary>
+        /// Applies the releases that the last check found, so the server is not read again.
+        /// </summary>
         public Task UpdateApp()
         {
-            var updates = Check(false);
+            var updates = _lastCheck ?? Check(false);
             Directory.CreateDirectory(PackagesDirectory);
             using (var client = new WebClient())
             {
