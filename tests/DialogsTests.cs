@@ -20,8 +20,8 @@ namespace Tests
             log.AddLog("plain");
             log.AddLog("detail", LogType.DebugInformation);
 
-            Assert.Equal("<TextColourRed>failed<TextColourRed>again\n<TextColourGreen>done", log.GetLogEntries(false, LogType.Error, LogType.Success));
-            Assert.Equal("<TextColourRed>failed<TextColourRed>again\n<TextColourGreen>done\nplain\n<TextColourGray>detail", log.GetLogEntries());
+            Assert.Equal("<TextColourRed>failed\n<TextColourRed>again\n<TextColourGreen>done", log.GetLogEntries(false, LogType.Error, LogType.Success));
+            Assert.Equal("<TextColourRed>failed\n<TextColourRed>again\n<TextColourGreen>done\nplain\n<TextColourGray>detail", log.GetLogEntries());
 
             var stamped = log.GetLogEntries(true, LogType.Neutral);
             Assert.Equal(log.LogEntries[2].TimeStamp.ToString("g") + ": plain", stamped);

@@ -130,8 +130,8 @@ namespace DevexpressGenericDialogs.Helper
         }
 
         /// <summary>
-        /// Each line gets the tag in front of it and the line breaks are dropped, so "a\nb" becomes
-        /// "&lt;TextColourRed&gt;a&lt;TextColourRed&gt;b". An empty string gives "".
+        /// Each line gets the tag in front of it and the lines stay apart, joined by "\n", so "a\nb"
+        /// becomes "&lt;TextColourRed&gt;a\n&lt;TextColourRed&gt;b". An empty string gives "".
         /// </summary>
         public static string SetTextcolorRed(this string log)
         {
@@ -139,7 +139,7 @@ namespace DevexpressGenericDialogs.Helper
             using (var reader = new StringReader(log)) {
                 string line;
                 while ((line = reader.ReadLine()) != null) {
-                    formatedMessage = formatedMessage + "<TextColourRed>" + line;
+                    formatedMessage = formatedMessage + (formatedMessage == "" ? "" : "\n") + "<TextColourRed>" + line;
                 }
             }
             return formatedMessage;
@@ -153,7 +153,7 @@ namespace DevexpressGenericDialogs.Helper
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
-                    formatedMessage = formatedMessage + "<TextColourGreen>" + line;
+                    formatedMessage = formatedMessage + (formatedMessage == "" ? "" : "\n") + "<TextColourGreen>" + line;
                 }
             }
             return formatedMessage;
@@ -167,7 +167,7 @@ namespace DevexpressGenericDialogs.Helper
                 string line;
                 while ((line = reader.ReadLine()) != null)
                 {
-                    formatedMessage = formatedMessage + "<TextColourGray>" + line;
+                    formatedMessage = formatedMessage + (formatedMessage == "" ? "" : "\n") + "<TextColourGray>" + line;
                 }
             }
             return formatedMessage;

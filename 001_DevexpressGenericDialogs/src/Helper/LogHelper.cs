@@ -56,8 +56,8 @@ namespace DevexpressGenericDialogs.Helper
                 logMessages.Add(message);
               
             });
-            // Entries are separated by "\n", while the lines inside one coloured entry are already
-            // joined without breaks.
+            // Entries are separated by "\n", the same separator as the lines inside one coloured
+            // entry.
             return string.Join("\n", logMessages);
         }
     }

@@ -34,7 +34,8 @@ namespace DevexpressGenericDialogs.Dialogs.LoadingBar
             var buttonObject = new Button
             {
                 Content = button.ButtonText ?? "Cancel",
-                HorizontalAlignment = HorizontalAlignment.Center
+                HorizontalAlignment = HorizontalAlignment.Center,
+                Visibility = button.Visible ? Visibility.Visible : Visibility.Collapsed
             };
 
 
