@@ -50,12 +50,6 @@ namespace Squirrel
         /// </summary>
         public Task<UpdateInfo> CheckForUpdate(bool ignoreDeltaUpdates)
         {
-            _lastCheck = Check(ignoreDeltaUpdates);
-            return Task.FromResult(_lastCheck);
-        }
-
-        UpdateInfo Check(bool ignoreDeltaUpdates)
-        {
             string serverReleases;
             using (var client = new WebClient())
             {
@@ -67,24 +61,24 @@ namespace Squirrel
             var installed = File.Exists(localReleases) ? ParseReleases(File.ReadAllText(localReleases), false).LastOrDefault() : null;
             installed = installed ?? new ReleaseEntry(Assembly.GetEntryAssembly().GetName().Version);
 
-            return new UpdateInfo
+            _lastCheck = new UpdateInfo
             {
                 CurrentlyInstalledVersion = installed,
                 FutureReleaseEntry = available.LastOrDefault() ?? installed,
                 ReleasesToApply = available.Where(entry => entry.Version.Version > installed.Version.Version).ToList()
             };
+            return Task.FromResult(_lastCheck);
         }
 
         /// <summary>
-        /// Applies the releases that the last check found, so the server is not read again.
+        /// Applies the releases that the last CheckForUpdate found, so the server is not read again.
         /// </summary>
         public Task UpdateApp()
         {
-            var updates = _lastCheck ?? Check(false);
             Directory.CreateDirectory(PackagesDirectory);
             using (var client = new WebClient())
             {
-                foreach (var release in updates.ReleasesToApply)
+                foreach (var release in _lastCheck.ReleasesToApply)
                 {
                     var target = Path.Combine(PackagesDirectory, release.Filename);
                     if (IsHttp)
