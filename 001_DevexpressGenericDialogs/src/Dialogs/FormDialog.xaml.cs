@@ -282,8 +282,8 @@ int? width = null, bool isFlowBreak = false)
                 return;
             // Example: a main window at Left 100 and 1000 wide, with a 400-wide dialog, gives Left
             // = 100 + 300 = 400.
-            Left = mainWindow.Left + (mainWindow.Width - ActualWidth) / 2;
-            Top = mainWindow.Top + (mainWindow.Height - ActualHeight) / 2;
+            Left = mainWindow.Left + (mainWindow.Width - Width) / 2;
+            Top = mainWindow.Top + (mainWindow.Height - Height) / 2;
 
         }
 

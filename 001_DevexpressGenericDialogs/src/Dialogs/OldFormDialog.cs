@@ -389,13 +389,13 @@ namespace DevexpressGenericDialogs.Dialogs
                     };
                     // The editor keeps its own default DateTime when the model has no value.
                     if (elementAsType.DateTime != null) datepickerElement.DateTime = elementAsType.DateTime.Value;
-                    // The masks are standard .NET date and time format specifiers: "s" is sortable
-                    // date-time, "g" is general short date-time, and "T" is long time. They are
+                    // The masks are standard .NET date and time format specifiers: "d" is short
+                    // date, "g" is general short date-time, and "T" is long time. They are
                     // also used as the display format.
                     switch (elementAsType.DatePickerType)
                     {
                         case DatePickerType.Date:
-                            datepickerElement.Mask = "s";
+                            datepickerElement.Mask = "d";
                             break;
                         case DatePickerType.DateTime:
                             datepickerElement.Mask = "g";

@@ -35,15 +35,15 @@ namespace DevexpressGenericDialogs.Model
                 {
                     DateEdit.Width = ElementWidth.Value;
                 }
-                // The value is assigned before the mask and before the handler is attached, so it
+                // On the first read the value is assigned before the handler is attached, so it
                 // does not raise the sync handler.
                 DateEdit.EditValue = DateTime;
                 switch (DatePickerType)
                 {
                     case DatePickerType.Date:
-                        // "s" is the sortable date-time pattern, "g" is general short date and
-                        // time, and "T" is long time.
-                        DateEdit.Mask = "s";
+                        // "d" is the short date pattern, "g" is general short date and time, and
+                        // "T" is long time.
+                        DateEdit.Mask = "d";
                         break;
                     case DatePickerType.DateTime:
                         DateEdit.Mask = "g";
@@ -54,12 +54,14 @@ namespace DevexpressGenericDialogs.Model
                         DateEdit.StyleSettings = new DateEditPickerStyleSettings();
                         break;
                 }
-                // This handler is added again on every read. After n reads it runs n times per
-                // change, though each run writes the same value.
-                DateEdit.EditValueChanged += (sender, args) =>
+                // The handler is attached on the first read only, so each change runs it once.
+                if (_frameworkElement == null)
                 {
-                    DateTime = args.NewValue as DateTime?;
-                };
+                    DateEdit.EditValueChanged += (sender, args) =>
+                    {
+                        DateTime = args.NewValue as DateTime?;
+                    };
+                }
                 _frameworkElement = DateEdit;
                 return _frameworkElement;
             }
