@@ -89,7 +89,7 @@ namespace DevexpressGenericDialogs.Dialogs
             // elements that end with the same key make Dictionary.Add throw an ArgumentException.
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new TextBoxFormElement
+            var element = new TextBoxFormElement
             {
                 ElementDescription = description,
                 ElementHeight = height,
@@ -99,9 +99,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 Text = text
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (TextBoxFormElement)DialogFormElements[name];
+            return element;
         }
 
         public CheckBoxFormElement AddCheckbox(string description,
@@ -112,7 +112,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new CheckBoxFormElement
+            var element = new CheckBoxFormElement
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -120,9 +120,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 Checked = isChecked
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (CheckBoxFormElement)DialogFormElements[name];
+            return element;
         }
 
         public CheckListBoxFormElement AddCheckListBox(string description,
@@ -136,7 +136,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new CheckListBoxFormElement
+            var element = new CheckListBoxFormElement
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -147,9 +147,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 ValueMember = valueMember
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (CheckListBoxFormElement)DialogFormElements[name];
+            return element;
         }
 
         public PasswordFormElement AddPasswordBox(string description,
@@ -160,7 +160,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new PasswordFormElement
+            var element = new PasswordFormElement
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -168,9 +168,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 Password = password
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (PasswordFormElement)DialogFormElements[name];
+            return element;
         }
 
         public ComboboxFormElement AddCombobox(string description,
@@ -185,7 +185,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new ComboboxFormElement
+            var element = new ComboboxFormElement
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -197,9 +197,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 ValueMember = valueMember
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (ComboboxFormElement)DialogFormElements[name];
+            return element;
         }
 
         public RadioGroupFormElement AddRadioGroup(string description,
@@ -213,7 +213,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new RadioGroupFormElement
+            var element = new RadioGroupFormElement
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -224,9 +224,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 ValueMember = valueMember
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (RadioGroupFormElement)DialogFormElements[name];
+            return element;
         }
 
         public DatepickerFormElement AddDatePicker(string description,
@@ -238,7 +238,7 @@ namespace DevexpressGenericDialogs.Dialogs
         {
             var name = elementName ?? description.Replace(" ", "");
 
-            var temp = new DatepickerFormElement(type)
+            var element = new DatepickerFormElement(type)
             {
                 ElementDescription = description,
                 ElementWidth = width ?? 100,
@@ -246,9 +246,9 @@ namespace DevexpressGenericDialogs.Dialogs
                 DateTime = dateTime
             };
 
-            DialogFormElements.Add(name, temp);
+            DialogFormElements.Add(name, element);
             GenerateDialog();
-            return (DatepickerFormElement)DialogFormElements[name];
+            return element;
         }
 
         private void GenerateDialog()
@@ -322,13 +322,13 @@ namespace DevexpressGenericDialogs.Dialogs
             // DialogFormElements, so rows follow the dictionary's enumeration order.
             for (int i = startOffset; i < DialogFormElements.Count + startOffset; i++)
             {
-                var temporalElement = DialogFormElements.ElementAt(i-startOffset).Value;
+                var dialogFormElement = DialogFormElements.ElementAt(i-startOffset).Value;
                 var dialogFormElementName = DialogFormElements.ElementAt(i-startOffset).Key;
                 var elementLabel = new Label()
                 {
-                    Content = temporalElement.ElementDescription ?? dialogFormElementName,
+                    Content = dialogFormElement.ElementDescription ?? dialogFormElementName,
                     Margin = new Thickness(5, 1, 5, 1),
-                    ToolTip = temporalElement.ElementHint,
+                    ToolTip = dialogFormElement.ElementHint,
                     HorizontalAlignment = HorizontalAlignment.Stretch,
                     VerticalAlignment = VerticalAlignment.Stretch,
                     VerticalContentAlignment = VerticalAlignment.Center
@@ -340,9 +340,9 @@ namespace DevexpressGenericDialogs.Dialogs
 
                 // These checks compare exact types, so a subclass of a form element type matches
                 // none of them. Such an element gets a label and an empty editor cell.
-                if (temporalElement.GetType() == typeof(TextBoxFormElement))
+                if (dialogFormElement.GetType() == typeof(TextBoxFormElement))
                 {
-                    TextBoxFormElement elementAsType = (TextBoxFormElement)temporalElement;
+                    TextBoxFormElement elementAsType = (TextBoxFormElement)dialogFormElement;
                     var textboxElement = new TextBox()
                     {
                         Text = elementAsType.Text,
@@ -364,7 +364,7 @@ namespace DevexpressGenericDialogs.Dialogs
                     // The model is looked up by key every time focus leaves the editor. The value
                     // reaches the model only on LostFocus, and replacing the entry in the
                     // dictionary redirects later writes to the new model.
-                    textboxElement.LostFocus += (sender, args) => { ((TextBoxFormElement)DialogFormElements[dialogFormElementName]).Text = (string)((TextBox)sender).Text; };
+                    textboxElement.LostFocus += (sender, args) => { ((TextBoxFormElement)DialogFormElements[dialogFormElementName]).Text = ((TextBox)sender).Text; };
 
                     Grid.SetRow(textboxElement, i);
                     Grid.SetColumn(textboxElement, 1);
@@ -374,9 +374,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, textboxElement);
                 }
 
-                if (temporalElement.GetType() == typeof(DatepickerFormElement))
+                if (dialogFormElement.GetType() == typeof(DatepickerFormElement))
                 {
-                    DatepickerFormElement elementAsType = (DatepickerFormElement)temporalElement;
+                    DatepickerFormElement elementAsType = (DatepickerFormElement)dialogFormElement;
                     var datepickerElement = new DateEdit()
                     {
                         Margin = new Thickness(5, 1, 5, 1),
@@ -414,7 +414,7 @@ namespace DevexpressGenericDialogs.Dialogs
 
                     // This copies the editor's DateTime into the model whenever focus leaves the
                     // picker.
-                    datepickerElement.LostFocus += (sender, args) => { ((DatepickerFormElement)DialogFormElements[dialogFormElementName]).DateTime = (DateTime?)((DateEdit)sender).DateTime; };
+                    datepickerElement.LostFocus += (sender, args) => { ((DatepickerFormElement)DialogFormElements[dialogFormElementName]).DateTime = ((DateEdit)sender).DateTime; };
 
                     Grid.SetRow(datepickerElement, i);
                     Grid.SetColumn(datepickerElement, 1);
@@ -424,9 +424,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, datepickerElement);
                 }
 
-                if (temporalElement.GetType() == typeof(PasswordFormElement))
+                if (dialogFormElement.GetType() == typeof(PasswordFormElement))
                 {
-                    PasswordFormElement elementAsType = (PasswordFormElement)temporalElement;
+                    PasswordFormElement elementAsType = (PasswordFormElement)dialogFormElement;
                     var passwordElement = new PasswordBox()
                     {
                         Password = elementAsType.Password,
@@ -448,9 +448,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, passwordElement);
                 }
 
-                if (temporalElement.GetType() == typeof(CheckBoxFormElement))
+                if (dialogFormElement.GetType() == typeof(CheckBoxFormElement))
                 {
-                    CheckBoxFormElement elementAsType = (CheckBoxFormElement)temporalElement;
+                    CheckBoxFormElement elementAsType = (CheckBoxFormElement)dialogFormElement;
                     var checkboxElement = new System.Windows.Controls.CheckBox()
                     {
                         IsChecked = elementAsType.Checked,
@@ -472,9 +472,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, checkboxElement);
                 }
 
-                if (temporalElement.GetType() == typeof(ComboboxFormElement))
+                if (dialogFormElement.GetType() == typeof(ComboboxFormElement))
                 {
-                    ComboboxFormElement elementAsType = (ComboboxFormElement)temporalElement;
+                    ComboboxFormElement elementAsType = (ComboboxFormElement)dialogFormElement;
                     var comboboxElement = new ComboBoxEdit()
                     {
                         ItemsSource = elementAsType.ItemSource,
@@ -502,9 +502,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, comboboxElement);
                 }
 
-                if (temporalElement.GetType() == typeof(RadioGroupFormElement))
+                if (dialogFormElement.GetType() == typeof(RadioGroupFormElement))
                 {
-                    RadioGroupFormElement elementAsType = (RadioGroupFormElement)temporalElement;
+                    RadioGroupFormElement elementAsType = (RadioGroupFormElement)dialogFormElement;
                     // A ListBoxEdit with radio-button styling allows a single choice, held in
                     // EditValue.
                     var radioGroupElement = new ListBoxEdit()
@@ -528,9 +528,9 @@ namespace DevexpressGenericDialogs.Dialogs
                     DialogFormUiElements.Add(dialogFormElementName, radioGroupElement);
                 }
 
-                if (temporalElement.GetType() == typeof(CheckListBoxFormElement))
+                if (dialogFormElement.GetType() == typeof(CheckListBoxFormElement))
                 {
-                    CheckListBoxFormElement elementAsType = (CheckListBoxFormElement)temporalElement;
+                    CheckListBoxFormElement elementAsType = (CheckListBoxFormElement)dialogFormElement;
                     // The same ListBoxEdit type shows check boxes here, so several items can be
                     // chosen.
                     var checkListBoxElement = new ListBoxEdit()
