@@ -34,7 +34,7 @@ namespace SquirrelReleaseHelper
         {
             // Fire-and-forget: the task is never awaited, so the method returns at once and every
             // exception must be handled inside the lambda.
-            var t = Task.Run(async () =>
+            Task.Run(async () =>
             {
                 try
                 {

@@ -56,11 +56,11 @@ namespace DevexpressGenericDialogs.Dialogs
                         window.Topmost = topMost;
 
                         // Drags the dx splash, but it takes performance
-                        window.MouseMove += Res_MouseMove;
-                        window.MouseDown += Res_MouseDown;
+                        window.MouseMove += Window_MouseMove;
+                        window.MouseDown += Window_MouseDown;
 
                         // Unhooks the static handlers once the window closes.
-                        window.Closed += Res_Closed;
+                        window.Closed += Window_Closed;
 
                         return window;
                     }, x =>
@@ -146,17 +146,17 @@ namespace DevexpressGenericDialogs.Dialogs
             }
         }
 
-        static void Res_Closed(object sender, EventArgs e)
+        static void Window_Closed(object sender, EventArgs e)
         {
-            (sender as Window).MouseMove -= Res_MouseMove;
-            (sender as Window).MouseDown -= Res_MouseDown;
-            (sender as Window).Closed -= Res_Closed;
+            (sender as Window).MouseMove -= Window_MouseMove;
+            (sender as Window).MouseDown -= Window_MouseDown;
+            (sender as Window).Closed -= Window_Closed;
         }
 
         /// <summary>
         /// Records where in the window the cursor grabbed it, so dragging keeps that offset.
         /// </summary>
-        static void Res_MouseDown(object sender, MouseButtonEventArgs e)
+        static void Window_MouseDown(object sender, MouseButtonEventArgs e)
         {
             if (e.ChangedButton == MouseButton.Left)
             {
@@ -178,7 +178,7 @@ namespace DevexpressGenericDialogs.Dialogs
         /// Places the window at cursor minus the stored offset; cursor at (200, 90) with offset
         /// (30, 10) puts it at (170, 80).
         /// </summary>
-        static void Res_MouseMove(object sender, MouseEventArgs e)
+        static void Window_MouseMove(object sender, MouseEventArgs e)
         {
             // Check if the left mouse button is pressed
             // if so, drag the window with the mouse
@@ -186,7 +186,7 @@ namespace DevexpressGenericDialogs.Dialogs
             if (e.LeftButton == MouseButtonState.Pressed)
             {
                 Window window = sender as Window;
-                (sender as Window).Left = System.Windows.Forms.Cursor.Position.X - _relativeMousePosition.X;
+                window.Left = System.Windows.Forms.Cursor.Position.X - _relativeMousePosition.X;
                 window.Top = System.Windows.Forms.Cursor.Position.Y - _relativeMousePosition.Y;
                 e.Handled = true;
             }

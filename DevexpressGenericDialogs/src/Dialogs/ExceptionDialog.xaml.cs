@@ -96,7 +96,7 @@ namespace DevexpressGenericDialogs.Dialogs
             }
             else
             {
-                ExceptionDetails.Text = $"{ex.GetType()} {ex.Message}";
+                ExceptionDetails.Text = exceptionMessage;
             }
 
             // If QuitEvent has subscribers, the window is not closed. The handler receives the

@@ -268,11 +268,11 @@ int? width = null, bool isFlowBreak = false)
             Height = 2000;
             Width = 2000;
 
-            var calcHeightAndWidth = CalculateHeight();
+            var calcWidthAndHeight = CalculateWidthAndHeight();
             // An override replaces the calculated size completely, and AddToHeight or AddToWidht
             // is then ignored. Item1 is the width and Item2 is the height.
-            Height = OverwriteHeight ?? (calcHeightAndWidth.Item2 + (AddToHeight ?? 0));
-            Width = OverwriteWidth ?? (calcHeightAndWidth.Item1 + (AddToWidht ?? 0));
+            Height = OverwriteHeight ?? (calcWidthAndHeight.Item2 + (AddToHeight ?? 0));
+            Width = OverwriteWidth ?? (calcWidthAndHeight.Item1 + (AddToWidht ?? 0));
             
             //Set the location of the mesagebox to the center of the main window
             var mainWindow = Application.Current?.MainWindow;
@@ -288,10 +288,10 @@ int? width = null, bool isFlowBreak = false)
         }
 
         /// <summary>
-        /// Despite its name this returns (width, height). Example: a layout of 300 x 200 with a
+        /// Returns (width, height). Example: a layout of 300 x 200 with a
         /// 30-high description gives (320, 325).
         /// </summary>
-        private (double, double) CalculateHeight()
+        private (double, double) CalculateWidthAndHeight()
         {
             //Calculate Height of Flowlayout (Description of DialogElements is to big to calculate it with the Flowlayout
 

@@ -119,10 +119,7 @@ namespace DevexpressGenericDialogs.Dialogs
                     else
                     {
                         // Lines without a marker are appended with the default color.
-                        var rtxt = new TextRange(content.Document.ContentEnd, content.Document.ContentEnd);
-
-                        rtxt.Text = line + Environment.NewLine;
-
+                        new TextRange(content.Document.ContentEnd, content.Document.ContentEnd).Text = line + Environment.NewLine;
                     }
                 }
             }

@@ -44,7 +44,7 @@ namespace DevexpressGenericDialogs.Model
 
         #endregion
 
-        #region COnstructor
+        #region Constructor
 
         /// <summary>
         /// Only show is required; the optional values default to null.
