@@ -35,8 +35,6 @@ namespace DevexpressGenericDialogs.Model
                 {
                     DateEdit.Width = ElementWidth.Value;
                 }
-                // On the first read the value is assigned before the handler is attached, so it
-                // does not raise the sync handler.
                 DateEdit.EditValue = DateTime;
                 switch (DatePickerType)
                 {
@@ -53,14 +51,6 @@ namespace DevexpressGenericDialogs.Model
                         // Time mode uses the picker popup instead of the calendar set above.
                         DateEdit.StyleSettings = new DateEditPickerStyleSettings();
                         break;
-                }
-                // The handler is attached on the first read only, so each change runs it once.
-                if (_frameworkElement == null)
-                {
-                    DateEdit.EditValueChanged += (sender, args) =>
-                    {
-                        DateTime = args.NewValue as DateTime?;
-                    };
                 }
                 _frameworkElement = DateEdit;
                 return _frameworkElement;
@@ -81,6 +71,10 @@ namespace DevexpressGenericDialogs.Model
         {
             DatePickerType = datePickerType;
             DateEdit = new DateEdit();
+            DateEdit.EditValueChanged += (sender, args) =>
+            {
+                DateTime = args.NewValue as DateTime?;
+            };
         }
 
         #endregion
